@@ -91,8 +91,7 @@ namespace NinjaTrader.NinjaScript.Indicators
                         "Open,High,Low,Close,Volume,"
                         );
                 }
-                String barStr = getBarInfo(dateFormat);
-                sw.WriteLine(barStr);
+                sw.WriteLine(getBarInfo(dateFormat));
                 sw.Close();
             }
 
@@ -113,13 +112,11 @@ namespace NinjaTrader.NinjaScript.Indicators
         }
         public int getNowYYYMMDD()
         {
-            DateTime nowTime = DateTime.Now;
-            return ToDay(nowTime);
+            return ToDay(DateTime.Now);
         }
         public int getNowHHMMSS()
         {
-            DateTime nowTime = DateTime.Now;
-            return ToTime(nowTime);
+            return ToTime(DateTime.Now);
         }
 
         // output the timeframe meta data
